@@ -211,7 +211,7 @@ namespace µLeechDotNet
                     IPEndPoint ipEnd;
                     try
                     {
-                        ipEnd = new IPEndPoint(ip, Port);
+                        ipEnd = new IPEndPoint(ip, UseProxy ? ProxyPort : Port);
                         try
                         {
                             _ClientSocket.Connect(ipEnd);
@@ -1338,9 +1338,8 @@ namespace µLeechDotNet
                     Finish = true;
                     i--;
                 }
-                // The i > 0 check skips index 0, so "/pub/a.txt" gives "pub" without its leading
-                // slash. A name with no slash gives "".
-                if (Finish && (i > 0))
+                // "/pub/a.txt" gives "/pub" with its leading slash. A name with no slash gives "".
+                if (Finish && (i >= 0))
                 {
                     Directory = FileName[i] + Directory;
                 }
@@ -1542,9 +1541,8 @@ namespace µLeechDotNet
                         NumberBytes = ClientSocket.Receive(bytes, bytes.Length, SocketFlags.None);
 
                         TotalByte = TotalByte + NumberBytes;
-                        // With an unknown remote size TailleDistant is 0. This division then
-                        // throws, and the catch turns that into a false result.
-                        byteDownloaded = (int)((TotalByte * 100) / TailleDistant);
+                        // An empty or unknown remote size (TailleDistant 0) shows 100%.
+                        byteDownloaded = (TailleDistant > 0) ? (int)((TotalByte * 100) / TailleDistant) : 100;
 
                         if (NumberBytes > 0)
                         {
@@ -1554,18 +1552,18 @@ namespace µLeechDotNet
                                 line = WindowsEncoding.GetString(bytes, 0, NumberBytes);
                                 // Text mode rewrites CRLF to the local newline within each
                                 // 512-byte block. A CR at the end of a block is rewritten
-                                // directly, and the LF that starts the next block is dropped so
-                                // the pair is not doubled.
+                                // directly, and the LF that starts the next block is dropped,
+                                // before the rewrite, so the pair is not doubled.
+                                if (line.StartsWith("\n"))
+                                {
+                                    line = line.Substring(1);
+                                }
+
                                 line = line.Replace("\r\n", Environment.NewLine);
 
                                 if (line.EndsWith("\r"))
                                 {
                                     line = line.Substring(0, line.Length - 1) + Environment.NewLine;
-                                }
-
-                                if (line.StartsWith("\n"))
-                                {
-                                    line = line.Substring(1);
                                 }
 
                                 byData = (byte[])WindowsEncoding.GetBytes(line);
@@ -1594,7 +1592,9 @@ namespace µLeechDotNet
                         }
 
 
-                    } while (TotalByte < TailleDistant);
+                    // In text mode the server sends CRLF, more bytes than the listed size, so the
+                    // loop reads until the server closes the data connection.
+                    } while (!Binary || TotalByte < TailleDistant);
                     fs.Close();
 
                     if (ClientSocket.Connected)

@@ -1057,6 +1057,9 @@ namespace µLeechDotNet
                 splitContainer1.BackColor = Color.Transparent;
                 splitContainer2.BackColor = Color.Transparent;
             }
+            // Mono drops the colours of a RichTextBox that has no window handle yet, as the log
+            // has while its tab is hidden; reading Handle creates it.
+            IntPtr LogHandle = Log.Handle;
             Lang();
             toolButtonConnect.Text = ConnectText;
             toolButtonConnect.ToolTipText = ConnectText;
@@ -1192,6 +1195,7 @@ namespace µLeechDotNet
                 timerIdle.Interval = IdleTimeOut * 1000;
                 FontName = SettingForm.fontDialog1.Font.Name;
                 FontSize = (int)SettingForm.fontDialog1.Font.Size;
+                Log.Font = new Font(FontName, FontSize);
                 PermanentKey.SetValue("FontName", SettingForm.fontDialog1.Font.Name, RegistryValueKind.String);
                 PermanentKey.SetValue("FontSize", SettingForm.fontDialog1.Font.Size, RegistryValueKind.DWord);
 
@@ -1246,13 +1250,18 @@ namespace µLeechDotNet
                 EditorPath = SettingForm.textBoxEditor.Text;
                 PermanentKey.SetValue("EditorPath", EditorPath, RegistryValueKind.String);
 
-                PermanentKey.SetValue("FileCase", SettingForm.comboBoxCaseOfFileName.SelectedIndex, RegistryValueKind.DWord);
+                CaseOfFileName = SettingForm.comboBoxCaseOfFileName.SelectedIndex;
+                PermanentKey.SetValue("FileCase", CaseOfFileName, RegistryValueKind.DWord);
 
+                ProxyUser = SettingForm.textBoxProxyUser.Text;
+                ProxyPassword = SettingForm.textBoxProxyPassword.Text;
+                ProxyHost = SettingForm.textBoxProxyHost.Text;
                 PermanentKey.SetValue("ProxyUser", SettingForm.textBoxProxyUser.Text, RegistryValueKind.String);
                 PermanentKey.SetValue("ProxyPassword", SettingForm.textBoxProxyPassword.Text, RegistryValueKind.String);
                 PermanentKey.SetValue("ProxyHost", SettingForm.textBoxProxyHost.Text, RegistryValueKind.String);
                 value = -1;
                 int.TryParse(SettingForm.textBoxProxyPort.Text, out value);
+                ProxyPort = value;
                 PermanentKey.SetValue("ProxyPort", value, RegistryValueKind.DWord);
 
                 if (SettingForm.radioButtonnoProxy.Checked == true)
@@ -1659,6 +1668,7 @@ namespace µLeechDotNet
 
 
             FTPConnexion.ProxyHost = ProxyHost;
+            FTPConnexion.ProxyPort = ProxyPort;
             FTPConnexion.ProxyMode = ProxyMode;
             FTPConnexion.ProxyPassword = ProxyPassword;
             FTPConnexion.ProxyUser = ProxyUser;
@@ -1878,7 +1888,7 @@ namespace µLeechDotNet
                     if (UseAMPMHour == true)
                     {
                         Date = list_directory[j].Date;
-                        Date += list_directory[j].Time;
+                        Date += " " + list_directory[j].Time;
                         if (list_directory[j].AM == true)
                             Date += " AM";
                         else
@@ -1925,7 +1935,7 @@ namespace µLeechDotNet
                     if (UseAMPMHour == true)
                     {
                         Date = list_file[j].Date;
-                        Date += list_file[j].Time;
+                        Date += " " + list_file[j].Time;
                         if (list_file[j].AM == true)
                             Date += " AM";
                         else
