@@ -2756,8 +2756,8 @@ namespace µLeechDotNet
         }
         /// <summary>
         /// Binary search for the first file row, assuming all folder rows come before the files as
-        /// ListLocalDir and ListRemoteDir add them. Returns -1 when there are no files or the only
-        /// file is at index 0.
+        /// ListLocalDir and ListRemoteDir add them. Returns -1 when the first row is a file, and the
+        /// row count when there are no files.
         /// </summary>
         private int FilePositionInListView(ListView MyListView, int Start, int End)
         {
@@ -2778,8 +2778,7 @@ namespace µLeechDotNet
                 }
                 else
                 {
-                    if (i > 0)
-                        Return = i;
+                    Return = i + 1;
 
                 }
             }
@@ -3803,7 +3802,7 @@ namespace µLeechDotNet
             {
                 if (Colonne == e.Column)
                 {
-                    if (TrieAsc == false)
+                    if (TrieAsc == true)
                     {
                         OrderListViewDate(MyListView, BeforeOtherList, j, e.Column, false);
                         OrderListViewDate(MyListView, OrderList, MyListView.Items.Count, e.Column, false);
@@ -3834,7 +3833,7 @@ namespace µLeechDotNet
                 }
                 if (Colonne == e.Column)
                 {
-                    if (TrieAsc == false)
+                    if (TrieAsc == true)
                     {
                         OrderListViewSize(MyListView, OrderList, e.Column, false);
                     }
@@ -3854,7 +3853,7 @@ namespace µLeechDotNet
             {
                 if (Colonne == e.Column)
                 {
-                    if (TrieAsc == false)
+                    if (TrieAsc == true)
                     {
                         OrderListViewName(MyListView, BeforeOtherList, j, e.Column, false);
                         OrderListViewName(MyListView, OrderList, MyListView.Items.Count, e.Column, false);
