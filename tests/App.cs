@@ -8,11 +8,18 @@ namespace µLeechDotNet.Tests
     /// <summary>The main window as the program starts it, and its panes.</summary>
     static class App
     {
-        public static MainForm Open(string localDir)
+        /// <summary>
+        /// Starts the main window in localDir, with the settings saved before when keepSettings,
+        /// else with none.
+        /// </summary>
+        public static MainForm Open(string localDir, bool keepSettings = false)
         {
+            if (!keepSettings)
+                Registry.CurrentUser.DeleteSubKeyTree(MainForm.CHEMIN_REGISTRE, false);
             RegistryKey key = Registry.CurrentUser.CreateSubKey(MainForm.CHEMIN_REGISTRE);
             key.SetValue("LocalDir", localDir);
             key.Close();
+            Ui.Watch();
             var form = new MainForm();
             form.Show();
             Ui.Pump();
@@ -60,6 +67,7 @@ namespace µLeechDotNet.Tests
         {
             form.Close();
             form.Dispose();
+            Ui.AssertAnswered();
         }
     }
 }

@@ -14,7 +14,8 @@ namespace µLeechDotNet.Tests
     /// <summary>
     /// The servers the tests use, on 127.0.0.1: Debian's pyftpdlib with a user and with anonymous
     /// access, the Windows_NT stand-in and the proxy stand-in from stubs/, and proftpd's
-    /// mod_proxy in front of a pyftpdlib on port 21 (its proxyuser@host form names no port).
+    /// mod_proxy in front of a pyftpdlib on port 21 (its proxyuser@host form names no port); and
+    /// Debian's openbox as the window manager, through which Mono sends WM_ACTIVATE as on a desktop.
     /// </summary>
     public sealed class Servers : IDisposable
     {
@@ -37,6 +38,8 @@ namespace µLeechDotNet.Tests
             ProxyPort = Start("/usr/bin/python3", Stubs + "/ftp_proxy.py {0} " + ProxyUser + " " + ProxyPassword + " 127.0.0.1 " + Port);
             Start("/usr/bin/python3", "-m pyftpdlib -i 127.0.0.1 -p 21 -w -d " + Root + " -u " + User + " -P " + Password, 21);
             RealProxyPort = StartProftpd();
+            processes.Add(Process.Start(new ProcessStartInfo("openbox") { UseShellExecute = false, RedirectStandardError = true }));
+            Thread.Sleep(1000);
         }
 
         /// <summary>

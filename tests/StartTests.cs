@@ -23,6 +23,7 @@ namespace µLeechDotNet.Tests
             string local = servers.NewLocal("start");
             File.WriteAllText(Path.Combine(local, "one.txt"), "1");
             Directory.CreateDirectory(Path.Combine(local, "folder"));
+            Registry.CurrentUser.DeleteSubKeyTree(MainForm.CHEMIN_REGISTRE, false);
             RegistryKey key = Registry.CurrentUser.CreateSubKey(MainForm.CHEMIN_REGISTRE);
             key.SetValue("Left", 40, RegistryValueKind.DWord);
             key.SetValue("Width", 640, RegistryValueKind.DWord);
@@ -33,7 +34,7 @@ namespace µLeechDotNet.Tests
             MainForm form;
             try
             {
-                form = App.Open(local);
+                form = App.Open(local, true);
             }
             finally
             {

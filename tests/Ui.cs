@@ -60,25 +60,47 @@ namespace µLeechDotNet.Tests
         private static void Answer(Func<Form, bool> match, Action<Form> act)
         {
             Answers.Enqueue(new KeyValuePair<Func<Form, bool>, Action<Form>>(match, act));
+            Watch();
+        }
+
+        /// <summary>
+        /// Answers the dialogs in order; a modal window that no answer expects is closed after five
+        /// seconds and reported by AssertAnswered, so a test fails instead of waiting for ever.
+        /// </summary>
+        public static void Watch()
+        {
             if (timer == null)
             {
                 timer = new Timer { Interval = 50 };
                 timer.Tick += delegate
                 {
-                    if (Answers.Count == 0)
-                        return;
-                    Form form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && Answers.Peek().Key(f));
+                    Form[] modal = Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal).ToArray();
+                    Form form = Answers.Count == 0 ? null : modal.LastOrDefault(f => Answers.Peek().Key(f));
                     if (form != null)
                         Answers.Dequeue().Value(form);
+                    else if (modal.Length == 0)
+                        waited = 0;
+                    else if (++waited > 100)
+                    {
+                        Unexpected.Add(modal.Last().Text + ": " + string.Join(" ", modal.Last().Controls.Cast<Control>().Select(c => c.Text)));
+                        modal.Last().DialogResult = DialogResult.Cancel;
+                        waited = 0;
+                    }
                 };
             }
             timer.Start();
         }
 
+        private static int waited;
+        private static readonly List<string> Unexpected = new List<string>();
+
         public static void AssertAnswered()
         {
             int left = Answers.Count;
             Answers.Clear();
+            string[] unexpected = Unexpected.ToArray();
+            Unexpected.Clear();
+            Xunit.Assert.Empty(unexpected);
             Xunit.Assert.Equal(0, left);
         }
 
