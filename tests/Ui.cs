@@ -72,12 +72,19 @@ namespace µLeechDotNet.Tests
             if (timer == null)
             {
                 timer = new Timer { Interval = 50 };
-                timer.Tick += delegate
+                timer.Tick += (sender, e) =>
                 {
                     Form[] modal = Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal).ToArray();
                     Form form = Answers.Count == 0 ? null : modal.LastOrDefault(f => Answers.Peek().Key(f));
                     if (form != null)
+                    {
+                        // The answer may open a dialog of its own, and this timer does not tick
+                        // again until it returns: a new one watches meanwhile.
+                        ((Timer)sender).Stop();
+                        timer = null;
+                        Watch();
                         Answers.Dequeue().Value(form);
+                    }
                     else if (modal.Length == 0)
                         waited = 0;
                     else if (++waited > 100)
