@@ -125,22 +125,21 @@ namespace µLeechDotNet.Tests
         public void GetFile_BelowTheRoot_TextWithItsLines_BinaryByteForByte_EmptyAsDone()
         {
             string remote = servers.NewRemote("getfile");
-            File.WriteAllText(Path.Combine(remote, "pub", "long.txt"), Servers.TextLines(2000, "\n"));
             string local = servers.NewLocal("getfile");
             ClassFTP ftp = Login();
             bool canceled;
-            Assert.True(ftp.GetFile(Path.Combine(local, "long.txt"), "/getfile/pub//long.txt", false, false, null, out canceled));
-            Assert.Equal(Servers.TextLines(2000, "\n"), File.ReadAllText(Path.Combine(local, "long.txt")));
+            Assert.True(ftp.GetFile(Path.Combine(local, "b.txt"), "/getfile/pub/sub//b.txt", false, false, null, out canceled));
+            Assert.Equal(Servers.TextLines(2000, "\n"), File.ReadAllText(Path.Combine(local, "b.txt")));
             Assert.True(ftp.GetFile(Path.Combine(local, "bin.dat"), "/getfile//bin.dat", true, false, null, out canceled));
             Assert.Equal(Servers.Bytes(5000), File.ReadAllBytes(Path.Combine(local, "bin.dat")));
             Assert.True(ftp.GetFile(Path.Combine(local, "empty.txt"), "/getfile//empty.txt", true, false, null, out canceled));
             Assert.Equal(0, new FileInfo(Path.Combine(local, "empty.txt")).Length);
             Assert.False(ftp.GetFile(Path.Combine(local, "none.txt"), "/getfile//none.txt", true, false, null, out canceled));
 
-            Assert.Equal("/getfile/pub/", ftp.GetDirectoryName("/getfile/pub//long.txt"));
+            Assert.Equal("/getfile/pub/sub/", ftp.GetDirectoryName("/getfile/pub/sub//b.txt"));
             Assert.Equal("/", ftp.GetDirectoryName("//a.txt"));
             Assert.Equal("", ftp.GetDirectoryName("a.txt"));
-            Assert.Equal("long.txt", ftp.GetFileName("/getfile/pub//long.txt"));
+            Assert.Equal("b.txt", ftp.GetFileName("/getfile/pub/sub//b.txt"));
         }
     }
 }

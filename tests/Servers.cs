@@ -43,7 +43,7 @@ namespace µLeechDotNet.Tests
         }
 
         /// <summary>
-        /// A fresh folder at the top of the user server, with a.txt (300 lines), bin.dat, empty.txt
+        /// A fresh folder at the top of the user server, with a.txt (2000 lines), bin.dat, empty.txt
         /// and pub/sub/b.txt.
         /// </summary>
         public string NewRemote(string name)
@@ -52,8 +52,8 @@ namespace µLeechDotNet.Tests
             if (Directory.Exists(dir))
                 Directory.Delete(dir, true);
             Directory.CreateDirectory(Path.Combine(dir, "pub", "sub"));
-            File.WriteAllText(Path.Combine(dir, "a.txt"), TextLines(300, "\n"));
-            File.WriteAllText(Path.Combine(dir, "pub", "sub", "b.txt"), TextLines(300, "\n"));
+            File.WriteAllText(Path.Combine(dir, "a.txt"), TextLines(2000, "\n"));
+            File.WriteAllText(Path.Combine(dir, "pub", "sub", "b.txt"), TextLines(2000, "\n"));
             File.WriteAllBytes(Path.Combine(dir, "bin.dat"), Bytes(5000));
             File.WriteAllText(Path.Combine(dir, "empty.txt"), "");
             return dir;

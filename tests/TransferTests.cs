@@ -88,10 +88,10 @@ namespace µLeechDotNet.Tests
                 Ui.Select(App.Remote(form), "a.txt", "bin.dat", "empty.txt", "pub");
                 Ui.Click(form, "toolButtonDownload_Click");
                 Assert.Empty(App.Queue(form).Items);
-                Assert.Equal(Servers.TextLines(300, "\n"), File.ReadAllText(Path.Combine(local, "a.txt")));
+                Assert.Equal(Servers.TextLines(2000, "\n"), File.ReadAllText(Path.Combine(local, "a.txt")));
                 Assert.Equal(Servers.Bytes(5000), File.ReadAllBytes(Path.Combine(local, "bin.dat")));
                 Assert.Equal(0, new FileInfo(Path.Combine(local, "empty.txt")).Length);
-                Assert.Equal(Servers.TextLines(300, "\n"), File.ReadAllText(Path.Combine(local, "pub", "sub", "b.txt")));
+                Assert.Equal(Servers.TextLines(2000, "\n"), File.ReadAllText(Path.Combine(local, "pub", "sub", "b.txt")));
 
                 Ui.Click(form, "toolButtonText_Click");
                 App.RemotePath(form).Text = "/download/pub/sub";
@@ -99,7 +99,7 @@ namespace µLeechDotNet.Tests
                 Ui.Select(App.Remote(form), "b.txt");
                 File.Delete(Path.Combine(local, "b.txt"));
                 Ui.Click(form, "toolButtonDownload_Click");
-                Assert.Equal(Servers.TextLines(300, "\n"), File.ReadAllText(Path.Combine(local, "b.txt")));
+                Assert.Equal(Servers.TextLines(2000, "\n"), File.ReadAllText(Path.Combine(local, "b.txt")));
             }
             finally
             {
