@@ -43,6 +43,7 @@ namespace µLeechDotNet.Tests
                 Ui.Click(form, "ConnectButton_Click");
                 Assert.Null(Ui.Get<ClassFTP>(form, "FTPConnexion"));
                 Assert.Empty(App.Remote(form).Items);
+                Assert.Equal(4, App.Queue(form).Columns.Count);
             }
             finally
             {
