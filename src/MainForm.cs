@@ -2088,7 +2088,7 @@ namespace µLeechDotNet
             timerCloseConnection.Enabled = false;
             timerTimer.Enabled = false;
             Queue.Clear();
-            listViewTransfert.Clear();
+            listViewTransfert.Items.Clear();
             ReinitCloseConnection();
             AddLeechToLog("Disconnect");
             if (FTPConnexion != null)
