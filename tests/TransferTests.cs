@@ -131,13 +131,35 @@ namespace µLeechDotNet.Tests
                 Ui.Click(form, "clearCanceledToolStripMenuItem_Click");
                 Assert.Equal(2, App.Queue(form).Items.Count);
 
-                Ui.Click(form, "toolButtonCancel_Click");
+                foreach (ListViewItem row in App.Queue(form).Items)
+                    row.Selected = true;
+                Ui.Click(form, "cancelToolStripMenuItem_Click");
                 Assert.Equal(0, Ui.Get<System.Collections.IList>(form, "Queue").Count);
-                Assert.Equal(new[] { "Cancel", "Cancel" }, App.Queue(form).Items.Cast<ListViewItem>().Select(i => i.SubItems[2].Text));
                 Ui.Click(form, "clearCanceledToolStripMenuItem_Click");
                 Assert.Empty(App.Queue(form).Items);
 
+                // Cancel on the toolbar, while an upload runs.
                 Ui.Get<ToolStripButton>(form, "toolButtonTimer").Checked = false;
+                File.WriteAllBytes(Path.Combine(local, "huge.dat"), new byte[20000000]);
+                form.ListLocalDir();
+                Ui.Select(App.Local(form), "huge.dat");
+                ToolStripButton cancel = Ui.Get<ToolStripButton>(form, "toolButtonCancel");
+                var clicker = new System.Windows.Forms.Timer { Interval = 200 };
+                clicker.Tick += delegate
+                {
+                    if (cancel.Enabled)
+                    {
+                        clicker.Stop();
+                        cancel.PerformClick();
+                    }
+                };
+                clicker.Start();
+                Ui.Click(form, "toolButtonUpload_Click");
+                Assert.Equal("Cancel", Status(form, "huge.dat"));
+                Assert.True(new FileInfo(Path.Combine(remote, "huge.dat")).Length < 20000000);
+                Ui.Click(form, "clearCanceledToolStripMenuItem_Click");
+                Assert.Empty(App.Queue(form).Items);
+
                 Ui.Select(App.Remote(form), "bin.dat");
                 File.Delete(Path.Combine(remote, "bin.dat"));
                 Ui.Click(form, "toolButtonDownload_Click");
