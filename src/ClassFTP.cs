@@ -449,34 +449,33 @@ namespace µLeechDotNet
                         sendCommand("USER " + User);
 
                         readReply();
-                        // A 230 reply to USER means no password is needed. In that path result
-                        // stays NOT_CONNECTED and _isLogin stays false, because only the 331
-                        // branch sets success.
+                        // A 230 reply to USER means no password is needed: it goes on as a 230
+                        // to PASS does.
                         if (_replyValue == 331 || _replyValue == 230)
                         {
                             if (_replyValue == 331)
                             {
                                 sendCommand("PASS " + Password, "PASS ****");
                                 readReply();
-                                if (_replyValue == 230 || _replyValue == 202)
+                            }
+                            if (_replyValue == 230 || _replyValue == 202)
+                            {
+                                // MODE S is required before the login counts. The SYST query
+                                // that fills Serveur runs only after it succeeds.
+                                if (SetModeStream())
                                 {
-                                    // MODE S is required before the login counts. The SYST query
-                                    // that fills Serveur runs only after it succeeds.
-                                    if (SetModeStream())
-                                    {
-                                        _isLogin = true;
-                                        result = OPERATION_SUCCESSFULL;
-                                        SetWindowsServer();
-                                    }
-                                    else
-                                    {
-                                        result = MODE_STREAM_NOT_MANAGED;
-                                    }
+                                    _isLogin = true;
+                                    result = OPERATION_SUCCESSFULL;
+                                    SetWindowsServer();
                                 }
                                 else
                                 {
-                                    result = LOGIN_FAILED;
+                                    result = MODE_STREAM_NOT_MANAGED;
                                 }
+                            }
+                            else
+                            {
+                                result = LOGIN_FAILED;
                             }
 
                         }
@@ -1212,7 +1211,7 @@ namespace µLeechDotNet
                     }
                     else
                     {
-                        StreamReader myStreamReader = new StreamReader(LocalFileName);
+                        StreamReader myStreamReader = new StreamReader(LocalFileName, WindowsEncoding, false);
                         while (true)
                         {
 
@@ -1232,7 +1231,8 @@ namespace µLeechDotNet
                                 // of CRLF, so the running total tracks f.Length.
                                 TotalByte = TotalByte + SendByte - 2 + Environment.NewLine.Length; // -2 = \r\n taille Windows, ANSCII 1252
 
-                                    i = (int)((TotalByte * 100) / f.Length);
+                                    // An empty local file shows 100%.
+                                    i = (f.Length > 0) ? (int)((TotalByte * 100) / f.Length) : 100;
                                     if (OnProgressChange != null)
                                     {
                                         OnProgressChange(this, MyObject, i);

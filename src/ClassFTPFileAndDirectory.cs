@@ -41,8 +41,8 @@ namespace µLeechDotNet
             {
                 try
                 {
-                    // The loop goes on only while Receive fills the whole 512-byte block. A
-                    // shorter read, a zero read or any exception ends it.
+                    // The server ends the listing by closing the data connection: the loop goes on
+                    // until Receive returns 0 or throws.
                     read = _ClientSocket.Receive(buffer, buffer.Length, SocketFlags.None);
                     // Code page 1252 uses one byte per character, so decoding each block on its
                     // own never splits a character.
@@ -52,7 +52,7 @@ namespace µLeechDotNet
                 {
                     read = 0;
                 }
-            } while (read == buffer.Length);
+            } while (read > 0);
             char[] split;
             bool r = (message.IndexOf('\r') != -1);
             bool n = (message.IndexOf('\n') != -1);
@@ -153,13 +153,14 @@ namespace µLeechDotNet
                     string year2 = (int.Parse(year1) - 1) + "";
                     int year3 = int.Parse(yearNow.Substring(2, 2));
 
-                    // An 8-character date has a two-digit year. If the current year ends in 25,
+                    // The date comes month first (MM-dd-yy) and is built day first. An 8-character
+                    // date has a two-digit year. If the current year ends in 25,
                     // years 00 to 25 get its century and 26 to 99 the one before, so 98 becomes
                     // 1998. Longer dates keep everything from index 6.
                     if (mStr.Length == 8)
                     {
-                        FileDate = mStr.Substring(0, 2) + "/";
-                        FileDate += mStr.Substring(3, 2) + "/";
+                        FileDate = mStr.Substring(3, 2) + "/";
+                        FileDate += mStr.Substring(0, 2) + "/";
                         mStr = mStr.Substring(6, 2);
                         int current;
                         if (int.TryParse(mStr, out current))
@@ -175,8 +176,8 @@ namespace µLeechDotNet
                     }
                     else
                     {
-                        FileDate = mStr.Substring(0, 2) + "/";
-                        FileDate += mStr.Substring(3, 2) + "/";
+                        FileDate = mStr.Substring(3, 2) + "/";
+                        FileDate += mStr.Substring(0, 2) + "/";
                         FileDate += mStr.Substring(6);
                     }
                     myline = myline.Substring(myFind);

@@ -301,9 +301,9 @@ namespace µLeechDotNet
 						rKey.SetValue("Host", f.textBoxHost.Text, RegistryValueKind.String);
 						rKey.SetValue("Password", f.textBoxPassword.Text, RegistryValueKind.String);
 						rKey.SetValue("RootDir", f.textBoxRemoteDirectory.Text, RegistryValueKind.String);
-						// The name is added to the list even when it came from an overwrite, so
-						// the list can show it twice.
-						listBoxBookmark.Items.Add(f.textBoxName.Text);
+						// A name that came from an overwrite is listed already.
+						if (!listBoxBookmark.Items.Contains(f.textBoxName.Text))
+							listBoxBookmark.Items.Add(f.textBoxName.Text);
 			        
 						rKey.Close();
 					}
@@ -366,7 +366,11 @@ namespace µLeechDotNet
                         // A rename deletes the old subkey tree first; the new key is created
                         // afterwards under the new name.
                         Registry.CurrentUser.DeleteSubKeyTree(CHEMIN_BOOKMARK + "\\" + listBoxBookmark.SelectedItem.ToString());
-                        listBoxBookmark.Items[listBoxBookmark.SelectedIndex] = f.textBoxName.Text;
+                        // Renamed over an existing bookmark, the row of the old name goes.
+                        if (listBoxBookmark.Items.Contains(f.textBoxName.Text))
+                            listBoxBookmark.Items.RemoveAt(listBoxBookmark.SelectedIndex);
+                        else
+                            listBoxBookmark.Items[listBoxBookmark.SelectedIndex] = f.textBoxName.Text;
                     }
                 }
 

@@ -239,6 +239,7 @@ namespace µLeechDotNet
         #endregion
 
         private List<ClassEditView> FileEdited = new List<ClassEditView>();
+        private bool CheckingFileEdited = false;
 
         #region Variable pour le tri sur le listview
         private int Colonne = -1;
@@ -1181,16 +1182,22 @@ namespace µLeechDotNet
 
             SettingForm.textBoxFileType.Text = TextFileSetting;
 
-            // Timeouts that fail to parse stay at 0 after TryParse, and the timer intervals below
-            // are then set from that 0.
+            // Timeouts that fail to parse keep their old value.
             if (SettingForm.ShowDialog() == DialogResult.OK)
             {
                 RegistryKey PermanentKey = Registry.CurrentUser.CreateSubKey(CHEMIN_REGISTRE);
 
-                if (int.TryParse(SettingForm.textBoxConnectionTimeOut.Text, out ConnectionTimeOut) == true)
+                int TimeOut;
+                if (int.TryParse(SettingForm.textBoxConnectionTimeOut.Text, out TimeOut) == true)
+                {
+                    ConnectionTimeOut = TimeOut;
                     PermanentKey.SetValue("ConnectionTimeOut", ConnectionTimeOut, RegistryValueKind.DWord);
-                if (int.TryParse(SettingForm.textBoxIdleTimeOut.Text, out IdleTimeOut) == true)
+                }
+                if (int.TryParse(SettingForm.textBoxIdleTimeOut.Text, out TimeOut) == true)
+                {
+                    IdleTimeOut = TimeOut;
                     PermanentKey.SetValue("IdleTimeOut", IdleTimeOut, RegistryValueKind.DWord);
+                }
                 timerCloseConnection.Interval = ConnectionTimeOut * 1000;
                 timerIdle.Interval = IdleTimeOut * 1000;
                 FontName = SettingForm.fontDialog1.Font.Name;
@@ -1558,16 +1565,16 @@ namespace µLeechDotNet
                         width = screen.Width - _x;
                         if (width < 50)
                         {
-                            _y = 0;
+                            _x = 0;
                             width = screen.Width;
                         }
                     }
                     if (height > screen.Height)
                     {
-                        height = screen.Height - height;
+                        height = screen.Height - _y;
                         if (height < 50)
                         {
-                            _x = 0;
+                            _y = 0;
                             height = screen.Height;
                         }
                     }
@@ -1864,6 +1871,8 @@ namespace µLeechDotNet
             long SizeFile = 0;
 
             Cursor = Cursors.WaitCursor;
+            // Mono's ListView measures every row again at each Add unless updates are held.
+            listViewRemoteFile.BeginUpdate();
             listViewRemoteFile.Items.Clear();
             // No ".." row at the remote root or when no path is known.
             if (((textBoxRemoteDir.Text != "/")) && ((textBoxRemoteDir.Text != "")))
@@ -1976,6 +1985,7 @@ namespace µLeechDotNet
             {
                 labelFootbarRemote.Text = ErrorCantReadDirectory;
             }
+            listViewRemoteFile.EndUpdate();
             Cursor = Cursors.Default;
         }
         /// <summary>
@@ -2360,12 +2370,10 @@ namespace µLeechDotNet
                                 ReadOnly = (File.GetAttributes(SourceFilename) & FileAttributes.ReadOnly) != 0;
                             }
 
-                            // A read-only target is never overwritten; its row is relabelled and
-                            // then removed at once, so the label is not seen in the list.
+                            // A read-only target is never overwritten; its row stays, labelled.
                             if (ReadOnly == true)
                             {
                                 Queue[0].lv.SubItems[2].Text = ErrorReadOnly;
-                                listViewTransfert.Items.Remove(Queue[0].lv);
                             }
                             else
                             {
@@ -2589,13 +2597,17 @@ namespace µLeechDotNet
         /// <summary>
         /// Called whenever the window is activated. Any temp file from View/Edit whose write time
         /// changed since download is offered for upload. Every temp file is then deleted and the
-        /// list cleared, so each edit is offered only once.
+        /// list cleared, so each edit is offered only once. An activation while a check runs (the
+        /// question closing, the upload pumping messages) does nothing.
         /// </summary>
         private void CheckFileEdited()
         {
             int i;
             ClassTransfert MyQueue;
             List<ClassTransfert> OldQueue;
+            if (CheckingFileEdited)
+                return;
+            CheckingFileEdited = true;
             bool OldTimer = timerTimer.Enabled;
             timerTimer.Enabled = false;
             // OldQueue is the same list object as Queue, not a copy, so restoring it puts back the
@@ -2645,6 +2657,7 @@ namespace µLeechDotNet
             SetTransfert(false);
             Queue = OldQueue;
             timerTimer.Enabled = OldTimer;
+            CheckingFileEdited = false;
         }
         /// <summary>
         /// WM_ACTIVATE's low word is the activation state; any value other than WA_INACTIVE means
@@ -3630,6 +3643,7 @@ namespace µLeechDotNet
                 {
                     MessageBox.Show(ErrorCantCreateDirectory, ErrorError, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
+                ListLocalDir();
             }
         }
         private void DeleteLocalFile_Click(object sender, EventArgs e)

@@ -61,6 +61,20 @@ namespace µLeechDotNet.Tests
                 Assert.Null(Registry.CurrentUser.OpenSubKey(Path + "\\bookmark\\second"));
                 Assert.Equal(new object[] { "renamed" }, form.listBoxBookmark.Items.Cast<object>());
 
+                // Saved over an existing name, by Add or by a rename, a bookmark is listed once.
+                Ui.Answer<FormBookmarkAddModify>(f => Fill(f, "renamed", "2300"));
+                Ui.AnswerMessageBox(DialogResult.Yes);
+                Ui.Click(form, "buttonAdd_Click");
+                Ui.Answer<FormBookmarkAddModify>(f => Fill(f, "extra", "21"));
+                Ui.Click(form, "buttonAdd_Click");
+                form.listBoxBookmark.ClearSelected();
+                form.listBoxBookmark.SelectedItem = "extra";
+                Ui.Answer<FormBookmarkAddModify>(f => Fill(f, "renamed", "2200"));
+                Ui.AnswerMessageBox(DialogResult.Yes);
+                Ui.Click(form, "buttonModify_Click");
+                Assert.Equal(new object[] { "renamed" }, form.listBoxBookmark.Items.Cast<object>());
+                Assert.Null(Registry.CurrentUser.OpenSubKey(Path + "\\bookmark\\extra"));
+
                 form.listBoxBookmark.SelectedItem = "renamed";
                 Ui.Click(form, "buttonConnect_Click");
                 Assert.Equal(DialogResult.OK, form.DialogResult);

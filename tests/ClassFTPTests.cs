@@ -82,6 +82,11 @@ namespace µLeechDotNet.Tests
             Assert.Equal("Windows_NT version 5.0", ftp.Serveur);
             Assert.Equal(new[] { "USER anonymous", "PASS anonymous@ftp.example", "MODE S", "SYST" }, server.Commands);
 
+            // A 230 to USER logs in without a password.
+            server = new ScriptedServer("220 ready", "230 no password needed", "200 stream", "215 UNIX Type: L8");
+            Assert.Equal(ClassFTP.OPERATION_SUCCESSFULL, server.Connect().Login());
+            Assert.Equal(new[] { "USER anonymous", "MODE S", "SYST" }, server.Commands);
+
             Assert.Equal(ClassFTP.LOGIN_FAILED, new ScriptedServer("220 ready", "331 password", "530 no").Connect().Login());
             Assert.Equal(ClassFTP.LOGIN_FAILED, new ScriptedServer("220 ready", "530 no user").Connect().Login());
             Assert.Equal(ClassFTP.MODE_STREAM_NOT_MANAGED, new ScriptedServer("220 ready", "331 password", "230 in", "502 no").Connect().Login());

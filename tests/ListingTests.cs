@@ -3,6 +3,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Threading;
 using Xunit;
 
 namespace µLeechDotNet.Tests
@@ -16,8 +17,17 @@ namespace µLeechDotNet.Tests
             var client = new TcpClient("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port);
             Socket accepted = listener.AcceptSocket();
             listener.Stop();
-            accepted.Send(Encoding.ASCII.GetBytes(listing));
-            accepted.Close();
+            // Sent in pieces with pauses, so that a read returns less than a block before the end.
+            new Thread(() =>
+            {
+                byte[] bytes = Encoding.ASCII.GetBytes(listing);
+                for (int i = 0; i < bytes.Length; i += 100)
+                {
+                    accepted.Send(bytes, i, Math.Min(100, bytes.Length - i), SocketFlags.None);
+                    Thread.Sleep(50);
+                }
+                accepted.Close();
+            }).Start();
             var parsed = new ClassFTPFileAndDirectory();
             Assert.True(parsed.Connect(client.Client, server, 10));
             return parsed;
@@ -55,15 +65,15 @@ namespace µLeechDotNet.Tests
                 "10-23-2019  08:00AM                  7 new.txt\r\n");
             ClassFTPDirectoryName dir = l.Directory.Single();
             Assert.Equal("eps group", dir.Name);
-            Assert.Equal("01/16/2002", dir.Date);
+            Assert.Equal("16/01/2002", dir.Date);
             Assert.Equal("11:14", dir.Time);
             Assert.True(dir.AM);
             Assert.Equal("", dir.Rights);
             Assert.Equal(new[] { "new.txt", "read me.txt" }, l.File.Select(f => f.Name));
             Assert.Equal(1911, l.File[1].Size);
-            Assert.Equal("06/05/1999", l.File[1].Date);
+            Assert.Equal("05/06/1999", l.File[1].Date);
             Assert.False(l.File[1].AM);
-            Assert.Equal("10/23/2019", l.File[0].Date);
+            Assert.Equal("23/10/2019", l.File[0].Date);
         }
     }
 }

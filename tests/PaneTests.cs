@@ -161,6 +161,10 @@ namespace µLeechDotNet.Tests
         {
             Directory.CreateDirectory(Path.Combine(servers.WindowsRoot, "dir one"));
             File.WriteAllText(Path.Combine(servers.WindowsRoot, "dir one", "File A.txt"), "hello");
+            File.WriteAllText(Path.Combine(servers.WindowsRoot, "dir one", "jan.txt"), "");
+            File.SetLastWriteTime(Path.Combine(servers.WindowsRoot, "dir one", "jan.txt"), new DateTime(2024, 1, 20, 10, 0, 0));
+            File.WriteAllText(Path.Combine(servers.WindowsRoot, "dir one", "feb.txt"), "");
+            File.SetLastWriteTime(Path.Combine(servers.WindowsRoot, "dir one", "feb.txt"), new DateTime(2024, 2, 5, 10, 0, 0));
             string local = servers.NewLocal("windows");
             File.WriteAllText(Path.Combine(local, "up.txt"), "up\n");
             MainForm form = App.Open(local);
@@ -172,7 +176,10 @@ namespace µLeechDotNet.Tests
                 DoubleClick(form, App.Remote(form), "dir one");
                 ListViewItem file = Ui.Item(App.Remote(form), "File A.txt");
                 Assert.Equal("5", file.SubItems[1].Text);
-                Assert.Equal(DateTime.Now.ToString("MM/dd/yyyy"), file.SubItems[2].Text.Substring(0, 10));
+                Assert.Equal(DateTime.Now.ToString("dd/MM/yyyy"), file.SubItems[2].Text.Substring(0, 10));
+                Assert.Equal("20/01/2024 10:00", Ui.Item(App.Remote(form), "jan.txt").SubItems[2].Text);
+                SortBy(form, App.Remote(form), 2);
+                Assert.Equal(new[] { "jan.txt", "feb.txt", "File A.txt" }, Ui.Names(App.Remote(form)).Skip(1));
                 Ui.Select(App.Remote(form), "File A.txt");
                 Ui.Click(form, "toolButtonDownload_Click");
                 Assert.Equal("hello", File.ReadAllText(Path.Combine(local, "File A.txt")));
@@ -257,6 +264,7 @@ namespace µLeechDotNet.Tests
                 });
                 Ui.Click(form, "makeDirectoryToolStripMenuItem_Click");
                 Assert.True(Directory.Exists(Path.Combine(local, "NewFolder")));
+                Assert.Contains("NewFolder", Ui.Names(list));
 
                 Ui.Select(list, "a.txt");
                 Ui.Answer<FormCommand>(f =>

@@ -30,6 +30,8 @@ namespace µLeechDotNet.Tests
             File.WriteAllText(Path.Combine(local, "crlf.txt"), "a\r\nb\r\n");
             File.WriteAllText(Path.Combine(local, "crlf.dat"), "a\r\nb\r\n");
             File.WriteAllText(Path.Combine(local, "UPPER.DAT"), "u");
+            File.WriteAllBytes(Path.Combine(local, "cafe.dat"), new byte[] { 0x63, 0x61, 0x66, 0xc3, 0xa9, 0x0a });
+            File.WriteAllText(Path.Combine(local, "zero.txt"), "");
             Directory.CreateDirectory(Path.Combine(local, "tree", "leaf"));
             File.WriteAllBytes(Path.Combine(local, "tree", "leaf", "big.dat"), Servers.Bytes(3000));
             File.WriteAllBytes(Path.Combine(remote, "big.dat"), Servers.Bytes(3000).Take(1000).Concat(new byte[500]).ToArray());
@@ -44,10 +46,14 @@ namespace µLeechDotNet.Tests
                 Assert.Equal(Servers.Bytes(3000), File.ReadAllBytes(Path.Combine(remote, "tree", "leaf", "big.dat")));
                 Assert.Empty(App.Queue(form).Items);
 
+                // Text mode keeps the bytes of each line, and an empty file keeps the session.
                 Ui.Click(form, "toolButtonText_Click");
-                Ui.Select(App.Local(form), "crlf.dat");
+                Ui.Select(App.Local(form), "crlf.dat", "cafe.dat", "zero.txt");
                 Ui.Click(form, "toolButtonUpload_Click");
                 Assert.Equal("a\nb\n", File.ReadAllText(Path.Combine(remote, "crlf.dat")));
+                Assert.Equal(File.ReadAllBytes(Path.Combine(local, "cafe.dat")), File.ReadAllBytes(Path.Combine(remote, "cafe.dat")));
+                Assert.True(File.Exists(Path.Combine(remote, "zero.txt")));
+                Assert.NotNull(Ui.Get<ClassFTP>(form, "FTPConnexion"));
                 Ui.Click(form, "toolButtonBinary_Click");
                 Ui.Select(App.Local(form), "crlf.txt");
                 Ui.Click(form, "toolButtonUpload_Click");
@@ -92,6 +98,14 @@ namespace µLeechDotNet.Tests
                 Assert.Equal(Servers.Bytes(5000), File.ReadAllBytes(Path.Combine(local, "bin.dat")));
                 Assert.Equal(0, new FileInfo(Path.Combine(local, "empty.txt")).Length);
                 Assert.Equal(Servers.TextLines(2000, "\n"), File.ReadAllText(Path.Combine(local, "pub", "sub", "b.txt")));
+
+                // A read-only local file is not overwritten, and its row says so.
+                File.WriteAllText(Path.Combine(local, "bin.dat"), "kept");
+                File.SetAttributes(Path.Combine(local, "bin.dat"), FileAttributes.ReadOnly);
+                Ui.Select(App.Remote(form), "bin.dat");
+                Ui.Click(form, "toolButtonDownload_Click");
+                Assert.Equal("kept", File.ReadAllText(Path.Combine(local, "bin.dat")));
+                Assert.Equal("Error : Destination file is readonly", Status(form, "bin.dat"));
 
                 Ui.Click(form, "toolButtonText_Click");
                 App.RemotePath(form).Text = "/download/pub/sub";
@@ -188,9 +202,8 @@ namespace µLeechDotNet.Tests
                 Ui.Select(App.Remote(form), "empty.txt");
                 Ui.Click(form, "MenuViewEditRemoteFile_Click");
                 Thread.Sleep(2000);
+                // Asked once: the window's return from the question and the upload's pumping do not ask again.
                 Ui.AnswerMessageBox(DialogResult.Yes);
-                // The upload pumps messages, so the window's return from the question asks again.
-                Ui.AnswerMessageBox(DialogResult.No);
                 using (var editorWindow = new Form())
                 {
                     editorWindow.Show();

@@ -83,6 +83,17 @@ namespace µLeechDotNet.Tests
                 Assert.Equal(ToolStripItemDisplayStyle.Image, Ui.Get<ToolStripButton>(form, "toolButtonConnect").DisplayStyle);
                 Assert.False((bool)Ui.Call(form, "IsBinaryFile", "x.ABC"));
                 Assert.True((bool)Ui.Call(form, "IsBinaryFile", "x.htm"));
+
+                // An emptied time-out box keeps the setting as it was.
+                Ui.Answer<FormSetting>(f =>
+                {
+                    f.textBoxConnectionTimeOut.Text = "";
+                    f.textBoxIdleTimeOut.Text = "";
+                    f.buttonOK.PerformClick();
+                });
+                Ui.Click(form, "SettingButton_Click");
+                Assert.Equal(77000, Ui.Get<Timer>(form, "timerCloseConnection").Interval);
+                Assert.Equal(33000, Ui.Get<Timer>(form, "timerIdle").Interval);
             }
             finally
             {
