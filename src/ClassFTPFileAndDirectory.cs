@@ -193,6 +193,14 @@ namespace µLeechDotNet
                     {
                         AM = false;
                     }
+                    // 12 PM is noon and 12 AM midnight; hours 0 to 12 are kept flagged AM, as the
+                    // UNIX parser gives them.
+                    if (FileTime.StartsWith("12"))
+                    {
+                        if (AM)
+                            FileTime = "00" + FileTime.Substring(2);
+                        AM = true;
+                    }
                     myFind = StartPos(myline, 2);
                     myline = myline.Substring(myFind);
                     bool isDir;

@@ -762,6 +762,7 @@ namespace µLeechDotNet
             // 
             // labelFootbarLocal
             // 
+            this.labelFootbarLocal.AutoSize = true;
             this.labelFootbarLocal.BackColor = Color.Transparent;
             this.labelFootbarLocal.Dock = DockStyle.Bottom;
             this.labelFootbarLocal.Location = new Point(0, 185);
@@ -841,6 +842,7 @@ namespace µLeechDotNet
             // 
             // labelFootbarRemote
             // 
+            this.labelFootbarRemote.AutoSize = true;
             this.labelFootbarRemote.BackColor = Color.Transparent;
             this.labelFootbarRemote.Dock = DockStyle.Bottom;
             this.labelFootbarRemote.Location = new Point(0, 185);
@@ -1775,6 +1777,7 @@ namespace µLeechDotNet
                 SizeFile = 0;
 
                 Cursor = Cursors.WaitCursor;
+                listViewLocalFile.BeginUpdate();
                 listViewLocalFile.Items.Clear();
                 if (Path.GetDirectoryName(textBoxLocalCurrentDirectory.Text) != null)
                 {
@@ -1846,6 +1849,7 @@ namespace µLeechDotNet
                     lv.SubItems.Add(Time + TimeString);
                     listViewLocalFile.Items.Add(lv);
                 }
+                listViewLocalFile.EndUpdate();
                 labelFootbarLocal.Text = string.Format(Footbar, list_file.Length, list_directory.Length, InsertString(SizeFile.ToString(), " ", 3));
 
                 Cursor = Cursors.Default;

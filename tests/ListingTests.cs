@@ -62,18 +62,24 @@ namespace µLeechDotNet.Tests
             ClassFTPFileAndDirectory l = Parse("Windows_NT",
                 "01-16-02  11:14AM       <DIR>          eps group\r\n" +
                 "06-05-99  03:19PM                 1911 read me.txt\r\n" +
-                "10-23-2019  08:00AM                  7 new.txt\r\n");
+                "10-23-2019  08:00AM                  7 new.txt\r\n" +
+                "11-11-26  12:30PM                    1 noon.txt\r\n" +
+                "11-11-26  12:05AM                    1 night.txt\r\n");
             ClassFTPDirectoryName dir = l.Directory.Single();
             Assert.Equal("eps group", dir.Name);
             Assert.Equal("16/01/2002", dir.Date);
             Assert.Equal("11:14", dir.Time);
             Assert.True(dir.AM);
             Assert.Equal("", dir.Rights);
-            Assert.Equal(new[] { "new.txt", "read me.txt" }, l.File.Select(f => f.Name));
-            Assert.Equal(1911, l.File[1].Size);
-            Assert.Equal("05/06/1999", l.File[1].Date);
-            Assert.False(l.File[1].AM);
+            Assert.Equal(new[] { "new.txt", "night.txt", "noon.txt", "read me.txt" }, l.File.Select(f => f.Name));
+            Assert.Equal(1911, l.File[3].Size);
+            Assert.Equal("05/06/1999", l.File[3].Date);
+            Assert.False(l.File[3].AM);
             Assert.Equal("23/10/2019", l.File[0].Date);
+            Assert.Equal("00:05", l.File[1].Time);
+            Assert.True(l.File[1].AM);
+            Assert.Equal("12:30", l.File[2].Time);
+            Assert.True(l.File[2].AM);
         }
     }
 }
