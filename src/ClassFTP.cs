@@ -207,7 +207,8 @@ namespace µLeechDotNet
                 
                 if (hostEntry.AddressList.Length > 0)
                 {
-                    ip = hostEntry.AddressList[0];
+                    // The socket is IPv4, so the first IPv4 address is taken.
+                    ip = Array.Find(hostEntry.AddressList, a => a.AddressFamily == AddressFamily.InterNetwork) ?? hostEntry.AddressList[0];
                     IPEndPoint ipEnd;
                     try
                     {
@@ -285,21 +286,21 @@ namespace µLeechDotNet
                 try
                 {
                      // Receive reads at most one 512-byte block per call. The loop keeps reading
-                     // only while a block comes back completely full, so a reply that ends exactly
-                     // on a block boundary waits for one more Receive. A failed Receive leaves b
-                     // unchanged, so the loop exits only if b was already short of the block size.
+                     // only while a block comes back completely full and does not end a line. A
+                     // failed Receive ends the loop.
                      b = _ClientSocket.Receive(data, data.Length, SocketFlags.None);
                      responseBuffer = responseBuffer + WindowsEncoding.GetString(data, 0, b);
                 }
                 catch
                 {
+                    b = 0;
                     if (OnConnectionLoose != null)
                     {
                         OnConnectionLoose();
                     }
                 }
                
-            } while (b == data.Length);
+            } while (b == data.Length && !responseBuffer.EndsWith("\n"));
 
             // Lines are split on CR and LF together when both appear. A CRLF pair then yields an
             // empty piece, and the Trim check below drops it. A bare LF or bare CR reply is split
@@ -1038,9 +1039,8 @@ namespace µLeechDotNet
             for (i = 0; i < listDirectory.Count; i++)
             {
 
-                SetCurrentDirectory(listDirectory[i].Name);
-               
-                if (!RemoveCurrentDirectory())
+                // A folder the server refuses to enter is not emptied.
+                if (!SetCurrentDirectory(listDirectory[i].Name) || !RemoveCurrentDirectory())
                 {
                     isErrorPresent = true;
                 }
@@ -1130,11 +1130,12 @@ namespace µLeechDotNet
             _TransfertInProgress = true;
 
             ClientSocket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-            IPEndPoint ipEnd = new IPEndPoint(IP, Port);		
                
                 
             try
             {
+                // A refused PASV leaves Port at -1, which the end point refuses.
+                IPEndPoint ipEnd = new IPEndPoint(IP, Port);		
                 ClientSocket.Connect(ipEnd);
                 sendCommand("STOR " + RemoteFileName);
                 readReply();
@@ -1185,9 +1186,9 @@ namespace µLeechDotNet
                                     if (OnConnectionLoose != null)
                                     {
                                         OnConnectionLoose();
-                                        Do_I_Send_Packet_Error = true;
-                                        break;
                                     }
+                                    Do_I_Send_Packet_Error = true;
+                                    break;
                                     
                                 }
                                 
@@ -1249,9 +1250,9 @@ namespace µLeechDotNet
                                     if (OnConnectionLoose != null)
                                     {
                                         OnConnectionLoose();
-                                        Do_I_Send_Packet_Error = true;
-                                        break;
                                     }
+                                    Do_I_Send_Packet_Error = true;
+                                    break;
 
                                 }
 
@@ -1297,6 +1298,8 @@ namespace µLeechDotNet
             {
                 result = false;
             }
+            // The data connection is closed on every path, a refused STOR or a failed send too.
+            ClientSocket.Close();
 
             _TransfertInProgress = false;
 
@@ -1365,8 +1368,9 @@ namespace µLeechDotNet
             IPEndPoint ipEnd;
 
             bool result = false;
-            ListDirectory = null;
-            ListFile = null;
+            // A listing that fails leaves both lists empty.
+            ListDirectory = new List<ClassFTPDirectoryName>();
+            ListFile = new List<ClassFTPFileName>();
 
             // The LIST command is sent before the data connection is opened. The 125 or 150 reply
             // is read only after the listing has been received by fd.
@@ -1480,6 +1484,7 @@ namespace µLeechDotNet
 
             String line;
             byte[] byData;
+            FileStream fs = null;
 
             CancelTransfert = false;
             Canceled = false;
@@ -1504,11 +1509,12 @@ namespace µLeechDotNet
             SetBinaryMode(Binary);
             SetPassiveMode(out IP, out Port);
             ClientSocket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-            IPEndPoint ipEnd = new IPEndPoint(IP, Port);
             _TransfertInProgress = true;
 
             try
             {
+                // A refused PASV leaves Port at -1, which the end point refuses.
+                IPEndPoint ipEnd = new IPEndPoint(IP, Port);
                 if (TailleFichier > 0)
                 {
                     sendCommand("REST " + TailleFichierLocal);
@@ -1526,7 +1532,6 @@ namespace µLeechDotNet
                 // is skipped.
                 if (_replyValue == 150 || _replyValue == 125 || _replyValue == 226)
                 {
-                    FileStream fs;
                     if (TailleFichier > 0)
                         fs = new FileStream(LocalFileName, FileMode.Open, FileAccess.Write);
                     else
@@ -1592,9 +1597,10 @@ namespace µLeechDotNet
                         }
 
 
-                    // In text mode the server sends CRLF, more bytes than the listed size, so the
-                    // loop reads until the server closes the data connection.
-                    } while (!Binary || TotalByte < TailleDistant);
+                    // In text mode the server sends CRLF, more bytes than the listed size, and an
+                    // empty or unknown size says nothing, so the loop reads until the server
+                    // closes the data connection.
+                    } while (!Binary || TailleDistant == 0 || TotalByte < TailleDistant);
                     fs.Close();
 
                     if (ClientSocket.Connected)
@@ -1620,6 +1626,11 @@ namespace µLeechDotNet
             {
               result = false;
             }
+            // The local file and the data connection are released on every path, a refused RETR
+            // or a failed read too.
+            if (fs != null)
+                fs.Close();
+            ClientSocket.Close();
             
 
                 _TransfertInProgress = false;

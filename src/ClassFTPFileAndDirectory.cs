@@ -218,6 +218,7 @@ namespace µLeechDotNet
                     {
                         isDir = false;
                         myFind = StartPos(myline, 2);
+                        mStr = myline.Substring(0, myFind);
                         myline = myline.Substring(myFind);
                         mystring = myline;
                     }
@@ -229,11 +230,8 @@ namespace µLeechDotNet
                     else
                     {
                         int fsize = -1;
-                        // Size is read from fixed columns 17 to 37 of the raw line, not from the
-                        // words found above. It relies on a 17-character prefix like "07-04-98
-                        // 10:30AM", and a line shorter than 38 characters throws.
-                        mStr = _message[counter].Substring(17, 21).TrimStart();
-                        int.TryParse(mStr, out fsize);
+                        // Size is the word before the name, so a four-digit year does not move it.
+                        int.TryParse(mStr.Trim(), out fsize);
                         File.Add(new ClassFTPFileName(mystring, fsize, FileDate, FileTime, AM, ""));
                     }
                 }
@@ -262,7 +260,7 @@ namespace µLeechDotNet
         /// <summary>
         /// Returns the index where the posStart-th space-separated word begins. So Substring(0,
         /// StartPos(s, 2)) is the first word plus its trailing spaces; for "drwxr-xr-x   2 u g" it
-        /// returns 13.
+        /// returns 13. A line with fewer words gives its length.
         /// </summary>
         private int StartPos(string Text, int posStart)
         {
@@ -282,7 +280,7 @@ namespace µLeechDotNet
                     }
                 }
             }
-            return counter;
+            return Math.Min(counter, Text.Length);
         }
 
         /// <summary>
@@ -318,7 +316,8 @@ namespace µLeechDotNet
                     bool AM;
                     int find = FilenameTime.IndexOf(':');
                     // When a year stands in place of a time, the time becomes 00:00 PM. When a
-                    // time is shown, the current year is used.
+                    // time is shown, the date is within the last months: the current year, or the
+                    // one before for a month still to come.
                     if (find == -1)
                     {
                         FilenameYear = FilenameTime.TrimStart();
@@ -327,7 +326,9 @@ namespace µLeechDotNet
                     }
                     else
                     {
-                        FilenameYear = System.DateTime.Now.Year + "";
+                        int Month;
+                        int.TryParse(SearchMonth(FileMonth), out Month);
+                        FilenameYear = (System.DateTime.Now.Year - (Month > System.DateTime.Now.Month ? 1 : 0)) + "";
                         int See;
                         if (int.TryParse(FilenameTime.Substring(0, find), out See))
                         {
@@ -357,7 +358,8 @@ namespace µLeechDotNet
                     myline = myline.Substring(myFind);
                     string FileName = myline.Substring(0).TrimEnd();
 
-                    if ((FileName != ".") && (FileName != ".."))
+                    // A line with no name, such as "total 12", is no entry.
+                    if ((FileName != ".") && (FileName != "..") && (FileName != ""))
                     {
                         // Only a leading d, in either case, marks a folder. Every other entry type
                         // goes to File.

@@ -68,9 +68,8 @@ namespace µLeechDotNet
 						if (ligne.Substring(0, 1)=="[")
 						{
 							LineCount=LineCount+1;
-							// Drops the first and last characters, assuming the header ends with a
-							// closing bracket.
-							sectionTemp=ligne.Substring(1, ligne.Length-2);
+							// Drops the opening bracket, and the closing one where the header has it.
+							sectionTemp=ligne.EndsWith("]") ? ligne.Substring(1, ligne.Length-2) : ligne.Substring(1);
 							Sections.Add(sectionTemp.ToLower());
 							if (LineCount>0)
 							{
@@ -94,10 +93,9 @@ namespace µLeechDotNet
 								Value=ligne.Substring(separator+1, ligne.Length-(separator+1)).Trim();
 								if (Value!="")
 								{
-									// A value starting with a quote loses its first and last
-									// characters; a single quote character alone throws on the
-									// negative length.
-									if (Value.Substring(0, 1)=="\"" | Value.Substring(0, 1)=="'")
+									// A value between two like quotes loses them; a lone or unclosed
+									// quote stays.
+									if ((Value.Substring(0, 1)=="\"" | Value.Substring(0, 1)=="'") && Value.Length>1 && Value.EndsWith(Value.Substring(0, 1)))
 									{
 										Value=Value.Substring(1, Value.Length-2);
 									}
@@ -111,10 +109,11 @@ namespace µLeechDotNet
 				// with no matching section name.
 				Values.Add(valeurTemp);
 				Keys.Add(cleTemp);
-				IniFileStream.Close();
 			}
 			finally
-			{}
+			{
+				IniFileStream.Close();
+			}
 		}
 
 		/// <summary>

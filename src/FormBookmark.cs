@@ -248,6 +248,7 @@ namespace µLeechDotNet
         
 				for (int i=0;i<sousSection.Length;i++)
 					listBoxBookmark.Items.Add(sousSection[i]);
+				rKey.Close();
 			}
 		}
 
@@ -352,13 +353,13 @@ namespace µLeechDotNet
                 {
                     //si le bookmark avec le nom spécifié existe déjà
                     rKey = Registry.CurrentUser.OpenSubKey(CHEMIN_BOOKMARK + "\\" + f.textBoxName.Text);
-                    // This opened key is not closed in this path.
                     if (rKey != null)
                     {
                         if (MessageBox.Show(BookmarkAlreadyExist, Question, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
                         {
                             existe = true;
                         }
+                        rKey.Close();
                     }
 
                     if (!existe)
@@ -397,12 +398,18 @@ namespace µLeechDotNet
         }
 		private void buttonModify_Click(object sender, System.EventArgs e)
 		{
-            ModifyBookmark();
+			// With no bookmark selected the lookup would open the bookmark root key.
+			if (listBoxBookmark.SelectedItems.Count>0)
+				ModifyBookmark();
+			else
+				MessageBox.Show(YouMustSelectAConnection, Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
 		}
 
 		private void listBoxBookmark_MouseDoubleClick(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
-			Connect();
+			// A double-click that leaves no bookmark selected, below the items, connects nowhere.
+			if (listBoxBookmark.SelectedItems.Count>0)
+				Connect();
 		}
 
 		private void buttonDelete_Click(object sender, System.EventArgs e)
@@ -440,6 +447,7 @@ namespace µLeechDotNet
 				else
 					WindowState=0;
 				rKey.SetValue("BookmarkWindowState", WindowState, RegistryValueKind.DWord);
+				rKey.Close();
 			}
 		}
 
@@ -461,9 +469,9 @@ namespace µLeechDotNet
 					// Clamps saved placement to the current screen's working area so a window
 					// saved on a removed monitor stays reachable.
 					Rectangle workingArea=Screen.GetWorkingArea(this);
-					if(top>workingArea.Bottom)
+					if(top>workingArea.Bottom || top<workingArea.Top)
 						top=0;
-					if(left>workingArea.Right)
+					if(left>workingArea.Right || left<workingArea.Left)
 						left=0;
 					if(width>workingArea.Width)
 					{
@@ -493,6 +501,7 @@ namespace µLeechDotNet
 						this.WindowState=FormWindowState.Maximized;
 				}
 				catch{}
+				rKey.Close();
 			}
 		}
 	}

@@ -1184,18 +1184,18 @@ namespace µLeechDotNet
 
             SettingForm.textBoxFileType.Text = TextFileSetting;
 
-            // Timeouts that fail to parse keep their old value.
+            // Timeouts that fail to parse, or are not above 0, keep their old value.
             if (SettingForm.ShowDialog() == DialogResult.OK)
             {
                 RegistryKey PermanentKey = Registry.CurrentUser.CreateSubKey(CHEMIN_REGISTRE);
 
                 int TimeOut;
-                if (int.TryParse(SettingForm.textBoxConnectionTimeOut.Text, out TimeOut) == true)
+                if (int.TryParse(SettingForm.textBoxConnectionTimeOut.Text, out TimeOut) == true && TimeOut > 0)
                 {
                     ConnectionTimeOut = TimeOut;
                     PermanentKey.SetValue("ConnectionTimeOut", ConnectionTimeOut, RegistryValueKind.DWord);
                 }
-                if (int.TryParse(SettingForm.textBoxIdleTimeOut.Text, out TimeOut) == true)
+                if (int.TryParse(SettingForm.textBoxIdleTimeOut.Text, out TimeOut) == true && TimeOut > 0)
                 {
                     IdleTimeOut = TimeOut;
                     PermanentKey.SetValue("IdleTimeOut", IdleTimeOut, RegistryValueKind.DWord);
@@ -1293,8 +1293,9 @@ namespace µLeechDotNet
                     ProxyMode = 8;
 
                 PermanentKey.SetValue("ProxyMode", ProxyMode, RegistryValueKind.DWord);
-                value = 300;
-                int.TryParse(SettingForm.textBoxWaitingTime.Text, out value);
+                // A waiting time that fails to parse is the preset 300.
+                if (int.TryParse(SettingForm.textBoxWaitingTime.Text, out value) == false)
+                    value = 300;
                 WaitingTime = value;
                 PermanentKey.SetValue("WaitingTime", WaitingTime, RegistryValueKind.DWord);
 
@@ -1558,9 +1559,9 @@ namespace µLeechDotNet
                     screen = Screen.GetWorkingArea(this);
                     // A saved position off the current working area is reset to 0 so the window is
                     // not restored off-screen.
-                    if (_y > screen.Bottom)
+                    if (_y > screen.Bottom || _y < screen.Top)
                         _y = 0;
-                    if (_x > screen.Right)
+                    if (_x > screen.Right || _x < screen.Left)
                         _x = 0;
                     if (width > screen.Width)
                     {
@@ -1653,6 +1654,7 @@ namespace µLeechDotNet
                 catch
                 {
                 }
+                PermanentKey.Close();
             }
         }
         /// <summary>
@@ -2078,7 +2080,10 @@ namespace µLeechDotNet
                 ConnectionPrivate = FormLog.radioButtonPersonnal.Checked;
 
 
-                if (ConnectToFTPServer(FormLog.textBoxUser.Text, FormLog.textBoxPassword.Text, FormLog.textBoxHost.Text, int.Parse(FormLog.textBoxPort.Text), FormLog.textBoxRemoteDirectory.Text) == false)
+                // A port that does not parse is 0, as in a bookmark, and the connection fails.
+                int Port;
+                int.TryParse(FormLog.textBoxPort.Text, out Port);
+                if (ConnectToFTPServer(FormLog.textBoxUser.Text, FormLog.textBoxPassword.Text, FormLog.textBoxHost.Text, Port, FormLog.textBoxRemoteDirectory.Text) == false)
                 {
                     FTPConnexion = null;
                 }
@@ -2614,9 +2619,10 @@ namespace µLeechDotNet
             CheckingFileEdited = true;
             bool OldTimer = timerTimer.Enabled;
             timerTimer.Enabled = false;
-            // OldQueue is the same list object as Queue, not a copy, so restoring it puts back the
-            // same list.
+            // The waiting transfers are set aside in OldQueue and put back at the end, so that
+            // only the edited files are sent now.
             OldQueue = Queue;
+            Queue = new List<ClassTransfert>();
 
             SetTransfert(true);
             for (i = 0; i < FileEdited.Count; i++)
@@ -3741,7 +3747,9 @@ namespace µLeechDotNet
             {
                 bool OldTimer = timerTimer.Enabled;
                 timerTimer.Enabled = false;
+                // Only the files to view go through a queue of their own; the waiting ones stay.
                 OldQueue = Queue;
+                Queue = new List<ClassTransfert>();
                 path = AddDirSeparatorAtEnd(textBoxRemoteDir.Text, '/');
                 SetTransfert(true);
 

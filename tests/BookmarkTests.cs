@@ -75,6 +75,12 @@ namespace µLeechDotNet.Tests
                 Assert.Equal(new object[] { "renamed" }, form.listBoxBookmark.Items.Cast<object>());
                 Assert.Null(Registry.CurrentUser.OpenSubKey(Path + "\\bookmark\\extra"));
 
+                // With nothing selected, Modify asks for a bookmark and a double-click connects nowhere.
+                form.listBoxBookmark.ClearSelected();
+                Ui.AnswerMessageBox(DialogResult.OK);
+                Ui.Click(form, "buttonModify_Click");
+                Ui.Call(form, "listBoxBookmark_MouseDoubleClick", form, null);
+                Assert.True(form.Visible);
                 form.listBoxBookmark.SelectedItem = "renamed";
                 Ui.Click(form, "buttonConnect_Click");
                 Assert.Equal(DialogResult.OK, form.DialogResult);

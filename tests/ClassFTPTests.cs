@@ -65,9 +65,9 @@ namespace µLeechDotNet.Tests
             this.servers = servers;
         }
 
-        private ClassFTP Login()
+        private ClassFTP Login(int port = 0)
         {
-            var ftp = new ClassFTP { Host = "127.0.0.1", Port = servers.Port, User = Servers.User, Password = Servers.Password, WaitingTime = 50 };
+            var ftp = new ClassFTP { Host = "127.0.0.1", Port = port == 0 ? servers.Port : port, User = Servers.User, Password = Servers.Password, WaitingTime = 50 };
             Assert.Equal(ClassFTP.OPERATION_SUCCESSFULL, ftp.Connect());
             Assert.Equal(ClassFTP.OPERATION_SUCCESSFULL, ftp.Login());
             return ftp;
@@ -91,6 +91,8 @@ namespace µLeechDotNet.Tests
             Assert.Equal(ClassFTP.LOGIN_FAILED, new ScriptedServer("220 ready", "530 no user").Connect().Login());
             Assert.Equal(ClassFTP.MODE_STREAM_NOT_MANAGED, new ScriptedServer("220 ready", "331 password", "230 in", "502 no").Connect().Login());
             Assert.Equal(ClassFTP.CONNECT_REFUSED, new ClassFTP { Host = "127.0.0.1", Port = new ScriptedServer("421 busy").Port }.Connect());
+            // A reply of exactly one 512-byte block, CRLF included.
+            new ScriptedServer("220 " + new string('x', 506)).Connect();
         }
 
         [Fact]
@@ -105,6 +107,12 @@ namespace µLeechDotNet.Tests
             Assert.Equal(5001, port);
             Assert.False(ftp.SetPassiveMode(out ip, out port));
             Assert.Equal("/a \"b\"/c", ftp.GetCurrentDirectory());
+
+            // A refused PASV fails the listing, the download and the upload.
+            bool canceled;
+            ftp = new ScriptedServer("220 ready", "500 no", "500 no", "500 no", "500 no", "500 no", "500 no").Connect();
+            Assert.False(ftp.GetFile(Path.GetTempFileName(), "a.txt", true, false, null, out canceled));
+            Assert.False(ftp.SendFile(Path.GetTempFileName(), "a.txt", true, false, null, out canceled));
         }
 
         [Fact]
@@ -124,6 +132,12 @@ namespace µLeechDotNet.Tests
             Assert.Equal(new[] { "b.txt", "sub" }, deleted);
             Assert.Equal("/walk", ftp.GetCurrentDirectory());
             Assert.False(ftp.RemoveDirectory("missing"));
+
+            // A subfolder that the server refuses to enter (here outside its root) is left.
+            Directory.CreateDirectory(Path.Combine(servers.WindowsRoot, "del"));
+            Mono.Unix.Native.Syscall.symlink(remote, Path.Combine(servers.WindowsRoot, "del", "out"));
+            Assert.False(Login(servers.WindowsPort).RemoveDirectory("del"));
+            Assert.True(File.Exists(Path.Combine(remote, "a.txt")));
         }
 
         [Fact]
@@ -140,6 +154,10 @@ namespace µLeechDotNet.Tests
             Assert.True(ftp.GetFile(Path.Combine(local, "empty.txt"), "/getfile//empty.txt", true, false, null, out canceled));
             Assert.Equal(0, new FileInfo(Path.Combine(local, "empty.txt")).Length);
             Assert.False(ftp.GetFile(Path.Combine(local, "none.txt"), "/getfile//none.txt", true, false, null, out canceled));
+            // A link is listed as "link -> bin.dat", so its size is unknown.
+            Mono.Unix.Native.Syscall.symlink("bin.dat", Path.Combine(remote, "link"));
+            Assert.True(ftp.GetFile(Path.Combine(local, "link"), "/getfile/link", true, false, null, out canceled));
+            Assert.Equal(Servers.Bytes(5000), File.ReadAllBytes(Path.Combine(local, "link")));
 
             Assert.Equal("/getfile/pub/sub/", ftp.GetDirectoryName("/getfile/pub/sub//b.txt"));
             Assert.Equal("/", ftp.GetDirectoryName("//a.txt"));

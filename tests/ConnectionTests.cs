@@ -93,6 +93,17 @@ namespace µLeechDotNet.Tests
                 Ui.AssertAnswered();
                 Assert.Null(Ui.Get<ClassFTP>(form, "FTPConnexion"));
                 Assert.Contains("Login failed", App.Log(form));
+
+                // A port that is no number fails the connection.
+                Ui.Answer<FormLogin>(login =>
+                {
+                    login.textBoxPort.Text = "x";
+                    login.buttonOK.PerformClick();
+                });
+                Ui.AnswerMessageBox(DialogResult.OK);
+                Ui.Click(form, "ConnectButton_Click");
+                Ui.AssertAnswered();
+                Assert.Null(Ui.Get<ClassFTP>(form, "FTPConnexion"));
             }
             finally
             {

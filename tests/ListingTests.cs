@@ -37,6 +37,7 @@ namespace µLeechDotNet.Tests
         public void Unix_FoldersAndFiles_WithTimeOrYear_AndSorted()
         {
             ClassFTPFileAndDirectory l = Parse("UNIX Type: L8",
+                "total 12\r\n" +
                 "drwxr-xr-x   2 u g     4096 Jan  5 14:30 zeta\r\n" +
                 "-rw-r--r--   1 u g     1234 Dec 31  2020 my file.txt\r\n" +
                 "drwxr-xr-x   2 u g     4096 Mar 15 09:05 alpha\r\n" +
@@ -76,6 +77,7 @@ namespace µLeechDotNet.Tests
             Assert.Equal("05/06/1999", l.File[3].Date);
             Assert.False(l.File[3].AM);
             Assert.Equal("23/10/2019", l.File[0].Date);
+            Assert.Equal(7, l.File[0].Size);
             Assert.Equal("00:05", l.File[1].Time);
             Assert.True(l.File[1].AM);
             Assert.Equal("12:30", l.File[2].Time);

@@ -194,11 +194,17 @@ namespace µLeechDotNet.Tests
             string editor = Path.Combine(servers.Work, "append.sh");
             File.WriteAllText(editor, "#!/bin/sh\nsleep 1.2\necho edited >> \"$1\"\n");
             Mono.Unix.Native.Syscall.chmod(editor, Mono.Unix.Native.FilePermissions.ACCESSPERMS);
-            MainForm form = App.Open(servers.NewLocal("edit"));
+            string local = servers.NewLocal("edit");
+            File.WriteAllText(Path.Combine(local, "wait.dat"), "wait");
+            MainForm form = App.Open(local);
             try
             {
                 Ui.Set(form, "EditorPath", editor);
                 App.Connect(form, servers.Port, "/edit");
+                // An upload waits for the timer; the edit's transfers leave it waiting.
+                Ui.Get<ToolStripButton>(form, "toolButtonTimer").Checked = true;
+                Ui.Select(App.Local(form), "wait.dat");
+                Ui.Click(form, "toolButtonUpload_Click");
                 Ui.Select(App.Remote(form), "empty.txt");
                 Ui.Click(form, "MenuViewEditRemoteFile_Click");
                 Thread.Sleep(2000);
@@ -215,6 +221,7 @@ namespace µLeechDotNet.Tests
                 Ui.AssertAnswered();
                 Assert.Equal("edited\n", File.ReadAllText(Path.Combine(remote, "empty.txt")));
                 Assert.Single(App.Log(form).Split('\n').Where(l => l.StartsWith("> STOR")));
+                Assert.Single(Ui.Get<System.Collections.IList>(form, "Queue"));
             }
             finally
             {

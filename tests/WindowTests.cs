@@ -84,11 +84,11 @@ namespace µLeechDotNet.Tests
                 Assert.False((bool)Ui.Call(form, "IsBinaryFile", "x.ABC"));
                 Assert.True((bool)Ui.Call(form, "IsBinaryFile", "x.htm"));
 
-                // An emptied time-out box keeps the setting as it was.
+                // An emptied or 0 time-out box keeps the setting as it was.
                 Ui.Answer<FormSetting>(f =>
                 {
                     f.textBoxConnectionTimeOut.Text = "";
-                    f.textBoxIdleTimeOut.Text = "";
+                    f.textBoxIdleTimeOut.Text = "0";
                     f.buttonOK.PerformClick();
                 });
                 Ui.Click(form, "SettingButton_Click");
