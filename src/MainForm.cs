@@ -2583,8 +2583,18 @@ namespace µLeechDotNet
         }
         private void EditViewFile(string FileName)
         {
+            // An editor that cannot be started is told as a missing one.
             if (EditorPath != "")
-                Process.Start(EditorPath, "\"" + FileName + "\"");
+            {
+                try
+                {
+                    Process.Start(EditorPath, "\"" + FileName + "\"");
+                }
+                catch
+                {
+                    MessageBox.Show(ErrorNoEditorDefine, ErrorError, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                }
+            }
             else
                 MessageBox.Show(ErrorNoEditorDefine, ErrorError, MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
@@ -3159,6 +3169,7 @@ namespace µLeechDotNet
                         }
                         catch
                         {
+                            MessageBox.Show(ErrorEditorNotSpecified, ErrorError, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         }
                     }
                     else

@@ -289,6 +289,11 @@ namespace µLeechDotNet.Tests
                 for (int i = 0; i < 50 && (!File.Exists(opened) || File.ReadAllLines(opened).Length < 2); i++)
                     Thread.Sleep(100);
                 Assert.Equal(new[] { Path.Combine(local, "place.txt"), Path.Combine(local, "place.txt") }, File.ReadAllLines(opened));
+                // An editor that cannot be started is told.
+                Ui.Set(form, "EditorPath", editor + ".none");
+                Ui.AnswerMessageBox(DialogResult.OK);
+                Ui.Click(form, "MenuViewEditLocalFile_Click");
+                Ui.AssertAnswered();
 
                 Ui.Select(list, "place.txt", "full");
                 Ui.AnswerMessageBox(DialogResult.Yes);
